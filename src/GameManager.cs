@@ -800,14 +800,14 @@ public class GameManager : MonoBehaviour
 
     public void OnEnemyKilled()
     {
-        // Checked before the increment, so bullet time is flagged while exactly one enemy remains.
-        // Example: 5 of 6 killed sets it, then enemyKilled becomes 6.
+        enemyKilled++;
+        // Checked after the increment, so bullet time is flagged while exactly one enemy remains.
+        // Example: the 5th kill of 6 sets it.
         if (totalEnemies - enemyKilled == 1)
         {
             activateBulletTime = true;
         }
 
-        enemyKilled++;
         UpdateText();
         // Uses >= so that extra kill reports past the total still end the level. Each such call
         // starts another ShowLevelComplete coroutine and grants the rewards again.

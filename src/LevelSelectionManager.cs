@@ -28,7 +28,7 @@ public class LevelSelectionManager : MonoBehaviour
 	void InitLevels()
 	{
 
-		for(int i=2;i<=levels.Length-1;i++)
+		for(int i=2;i<=levels.Length;i++)
 		{
 			if(PlayerPrefs.GetInt("LEVEL-" + i).Equals(1))
 			{
