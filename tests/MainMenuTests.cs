@@ -130,13 +130,19 @@ public class MainMenuTests : World
     {
         Load("MainMenu");
         Menu._WeaponShopButton();
+        Get<WeaponShopManager>()._UpgradeButton("MP5");
+        Menu._PlayButton();
+        Get<LevelSelectionManager>()._LevelButton(1);
+        Menu.weaponShopPanel.SetActive(true);
+        Menu.weaponUpgradePanel.SetActive(true);
+        MonoBehaviour[] beneath = { Get<WeaponShopManager>(), Get<WeaponUpgradeManager>(), Get<MissionSelectionManager>() };
         typeof(MainMenuManager).GetMethod(open).Invoke(Menu, null);
         Assert.True(Shown(panel) && Shown("WeaponShopPanel"));
-        Assert.False(Get<WeaponShopManager>().enabled);
+        Assert.All(beneath, manager => Assert.False(manager.enabled));
         Assert.False(Shown("Character"));
         typeof(MainMenuManager).GetMethod(back).Invoke(Menu, null);
         Assert.False(Shown(panel));
-        Assert.True(Get<WeaponShopManager>().enabled);
+        Assert.All(beneath, manager => Assert.True(manager.enabled));
         Assert.False(Shown("Character"));
 
         Menu._BackToMainMenu();
