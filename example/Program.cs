@@ -21,11 +21,11 @@ public static class Program
     {
         Engine.Reset();
         PlayerPrefs.Open(args.Length > 0 ? args[0] : null);
+        Changes changes = new Changes();
         Scenes.Register();
         SceneManager.LoadScene("MainMenu");
         Engine.Frame();
         Engine.Frame();
-        Changes changes = new Changes();
         changes.Report();
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
@@ -116,7 +116,7 @@ public static class Program
     {
         readonly Dictionary<GameObject, bool> shown = new Dictionary<GameObject, bool>();
         readonly Dictionary<Text, string> texts = new Dictionary<Text, string>();
-        Dictionary<string, object> prefs = new Dictionary<string, object>();
+        Dictionary<string, object> prefs = new Dictionary<string, object>(PlayerPrefs.All);
         int loads = -1;
 
         public void Report()
