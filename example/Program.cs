@@ -11,7 +11,6 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -65,11 +64,7 @@ public static class Program
             return;
         }
         if (words[0] == "press")
-        {
-            GameObject pressed = Scenes.FindAny(arg) ?? throw new ArgumentException("no object " + arg);
-            EventSystem.current.SetSelectedGameObject(pressed);
-            pressed.GetComponent<Button>().onClick.Invoke();
-        }
+            Scenes.Press(arg);
         else
         {
             int dot = words[0].IndexOf('.');
@@ -78,6 +73,7 @@ public static class Program
                 .FirstOrDefault(c => c.GetType().Name == typeName) ?? throw new ArgumentException("no loaded " + typeName);
             MethodInfo[] methods = target.GetType().GetMethods().Where(m => m.Name == methodName).ToArray();
             object argument = null;
+            GameObject named = arg == null ? null : Scenes.FindAny(arg);
             MethodInfo method;
             if (arg == null)
                 method = methods.FirstOrDefault(m => m.GetParameters().Length == 0);
@@ -86,10 +82,10 @@ public static class Program
                 method = methods.First(m => Takes(m, typeof(int)));
                 argument = number;
             }
-            else if (Scenes.FindAny(arg) != null && methods.Any(m => Takes(m, typeof(GameObject))))
+            else if (named != null && methods.Any(m => Takes(m, typeof(GameObject))))
             {
                 method = methods.First(m => Takes(m, typeof(GameObject)));
-                argument = Scenes.FindAny(arg);
+                argument = named;
             }
             else
             {

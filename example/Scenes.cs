@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -31,6 +32,14 @@ public static class Scenes
     public static GameObject FindAny(string name)
     {
         return Engine.Objects.FirstOrDefault(o => o.name == name);
+    }
+
+    /// <summary>Selects the Button on that object and fires its onClick, as a tap on it does.</summary>
+    public static void Press(string name)
+    {
+        GameObject pressed = FindAny(name) ?? throw new ArgumentException("no object " + name);
+        EventSystem.current.SetSelectedGameObject(pressed);
+        pressed.GetComponent<Button>().onClick.Invoke();
     }
 
     static T Add<T>(string name, GameObject parent, bool active = true) where T : Component, new()

@@ -251,7 +251,7 @@ public class GameTests : World
     {
         PlayLevel(2);
         Transform body = Obj("EnemySpawner-2").transform.Find("Enemy").Find("Body");
-        Obj("FireButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Scenes.Press("FireButton");
         Engine.Frame();
         Bullet bullet = Get<Bullet>();
         Assert.False(Obj("WeaponCam").GetComponent<Camera>().enabled);

@@ -191,8 +191,8 @@ public class MainMenuTests : World
         Load("MainMenu");
         Menu._CashShopButton();
         Menu._GoldShopButton();
-        Press("CashBundle-3");
-        Press("GoldBundle-2");
+        Scenes.Press("CashBundle-3");
+        Scenes.Press("GoldBundle-2");
         Assert.Same(Obj("CashBundle-3").transform, Obj("CashSelect").transform.parent);
         Assert.Same(Obj("GoldBundle-2").transform, Obj("GoldSelect").transform.parent);
         Assert.Equal(Vector3.zero, Obj("CashSelect").transform.localPosition);
@@ -201,12 +201,6 @@ public class MainMenuTests : World
         Menu._GoldBundle01();
         Assert.Equal(30000, Pref("CASH"));
         Assert.Equal(400, Pref("GOLD"));
-    }
-
-    static void Press(string name)
-    {
-        UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(Obj(name));
-        Obj(name).GetComponent<Button>().onClick.Invoke();
     }
 
     [Theory]

@@ -144,7 +144,7 @@ public class MenuPanelTests : World
     public void TheMissionStartButtonLoadsTheGame()
     {
         ShowLevels()._LevelButton(1);
-        Obj("StartMissionButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Scenes.Press("StartMissionButton");
         Assert.True(Shown("Loading"));
         Engine.Run(0.42f);
         Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);

@@ -222,23 +222,18 @@ namespace UnityEngine
     public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
-        Vector3 local;
 
         public Transform parent { get; private set; }
         public Vector3 forward { get; set; } = new Vector3(0f, 0f, 1f);
 
         public Transform root => parent == null ? this : parent.root;
 
-        public Vector3 localPosition
-        {
-            get => local;
-            set => local = value;
-        }
+        public Vector3 localPosition { get; set; }
 
         public Vector3 position
         {
-            get => parent == null ? local : parent.position + local;
-            set => local = parent == null ? value : value - parent.position;
+            get => parent == null ? localPosition : parent.position + localPosition;
+            set => localPosition = parent == null ? value : value - parent.position;
         }
 
         public void SetParent(Transform newParent)
