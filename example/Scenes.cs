@@ -85,7 +85,7 @@ public static class Scenes
         menu.quitPanel = Make("QuitPanel", canvas, false);
         menu.megaPackPanel = Make("MegaPackPanel", canvas);
 
-        IAP banner = Add<IAP>("IAPBanner", menu.mainMenuPanel);
+        IAP banner = Add<IAP>("IAPBanner", canvas);
         banner.gameObject.AddComponent<Image>();
         banner.delayTime = 5f;
         banner.ad = banner.gameObject;
@@ -217,18 +217,18 @@ public static class Scenes
 
         game.skyboxMaterials = Enumerable.Range(1, 3).Select(i => Asset<Material>("Skybox-" + i)).ToArray();
         game.environments = Many("Environment-", 7, null, false);
-        game.playerSpawnPoints = Many("SpawnPoint-", 30, null);
+        game.playerSpawnPoints = Many("SpawnPoint-", 30, Make("PlayerSpawnPoints"));
         game.enemySpawners = Many("EnemySpawner-", 30, null, false);
         for (int i = 0; i < 30; i++)
         {
-            game.playerSpawnPoints[i].transform.position = new Vector3(i * 100f, 0f, 0f);
+            game.playerSpawnPoints[i].transform.position = new Vector3((i + 1) * 100f, 0f, 0f);
             GameObject enemy = Make("Enemy", game.enemySpawners[i]);
             enemy.AddComponent<CharacterDamage>();
             GameObject body = Make("Body", enemy);
             body.layer = 13;
             body.AddComponent<Rigidbody>().isKinematic = true;
             body.AddComponent<BoxCollider>();
-            body.transform.position = new Vector3(i * 100f, 0f, 25f);
+            body.transform.position = new Vector3((i + 1) * 100f, 0f, 25f);
         }
         Add<Button>("FireButton", game.gamePlayPanel).onClick.AddListener(() =>
         {
