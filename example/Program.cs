@@ -184,10 +184,10 @@ public static class Program
                 foreach (Camera camera in gameObject.GetComponents<Camera>())
                     Track(camera, "enabled", camera.enabled.ToString(), "camera " + camera.name + (camera.enabled ? ": on" : ": off"));
             }
-            Track(Engine.Output, "time", Number(Time.timeScale), "time scale: " + Number(Time.timeScale));
+            Track("world", "time", Number(Time.timeScale), "time scale: " + Number(Time.timeScale));
             string render = "fog " + (RenderSettings.fog ? "on" : "off") + ", colour " + Hex(RenderSettings.fogColor) + ", density "
                 + Number(RenderSettings.fogDensity) + ", skybox " + (RenderSettings.skybox?.name ?? "none");
-            Track(Engine.Output, "render", render, "render settings: " + render);
+            Track("world", "render", render, "render settings: " + render);
             List<string> saved = PlayerPrefs.All.Where(p => !prefs.TryGetValue(p.Key, out object v) || !v.Equals(p.Value))
                 .Select(p => p.Key + "=" + p.Value).ToList();
             saved.AddRange(prefs.Keys.Where(k => !PlayerPrefs.HasKey(k)).Select(k => k + " deleted"));
