@@ -65,7 +65,7 @@ public class Bullet : MonoBehaviour {
 		StartCoroutine(Wait());
 	}
 	IEnumerator Wait(){
-		yield return new WaitForSeconds(0.1f);
+		yield return new WaitForSecondsRealtime(0.1f);
 		Time.timeScale = 1f;
 		yield return new WaitForSeconds(2f);
 		GameObject.FindGameObjectWithTag("WeaponCam").GetComponent<Camera>().enabled = true;

@@ -160,8 +160,8 @@ public class DailyRewardManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("DAY06", -1);
             PlayerPrefs.SetInt("GOLD", PlayerPrefs.GetInt("GOLD") + 1000);
-            // Claiming day 6 resets all six days to locked and NEXTDAY to 1, so the next cycle
-            // starts at day 1.
+            // Claiming day 6 resets all six days to locked, hides their claimed markers and sets
+            // NEXTDAY to 1, so the next cycle starts at day 1.
             PlayerPrefs.SetInt("DAY01", 0);
             PlayerPrefs.SetInt("DAY02", 0);
             PlayerPrefs.SetInt("DAY03", 0);
@@ -169,6 +169,11 @@ public class DailyRewardManager : MonoBehaviour
             PlayerPrefs.SetInt("DAY05", 0);
             PlayerPrefs.SetInt("DAY06", 0);
             PlayerPrefs.SetInt("NEXTDAY", 1);
+            day01Received.SetActive(false);
+            day02Received.SetActive(false);
+            day03Received.SetActive(false);
+            day04Received.SetActive(false);
+            day05Received.SetActive(false);
         }
 
         ToggleGameObjects();

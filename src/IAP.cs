@@ -12,6 +12,10 @@ public class IAP : MonoBehaviour
     private void OnEnable()
     {
         adIndex = 0;
+        if (ad != null)
+        {
+            ad.GetComponent<Image>().sprite = ads[adIndex];
+        }
         // Unity stops coroutines when the object is disabled, so each enable starts a fresh
         // rotation.
         StartCoroutine(RandomAd());

@@ -76,7 +76,7 @@ public class LevelSelectionManager : MonoBehaviour
 			{
 				if(PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "TWOSTARAWARDED").Equals(0))
 				{	
-					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + totalStars);
+					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + totalStars - PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "ONESTARAWARDED"));
 					PlayerPrefs.SetInt("LEVEL-" + (k + 1) + "TWOSTARAWARDED",1);
 				}
 			}
@@ -84,7 +84,7 @@ public class LevelSelectionManager : MonoBehaviour
 			{
 				if(PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "THREESTARAWARDED").Equals(0))
 				{	
-					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + totalStars);
+					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + totalStars - Mathf.Max(PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "ONESTARAWARDED"), 2 * PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "TWOSTARAWARDED")));
 					PlayerPrefs.SetInt("LEVEL-" + (k + 1) + "THREESTARAWARDED",1);
 				}
 			}

@@ -265,7 +265,6 @@ public class GameTests : World
         Assert.True(Said("sound: BulletHit"));
         Assert.Equal(1, Game.enemyKilled);
         Assert.False(body.GetComponent<Rigidbody>().isKinematic);
-        Engine.Run(100f);
         Assert.Equal(1f, Time.timeScale);
         Engine.Run(2f);
         Assert.True(Obj("WeaponCam").GetComponent<Camera>().enabled);

@@ -239,7 +239,7 @@ public class MainMenuTests : World
         Image image = banner.GetComponent<Image>();
         Time.timeScale = 0f;
         Engine.Run(4.9f);
-        Assert.Null(image.sprite);
+        Assert.Equal("Promo-1", image.sprite.name);
         string[] shown = new string[4];
         for (int i = 0; i < 4; i++)
         {

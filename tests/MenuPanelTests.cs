@@ -101,9 +101,10 @@ public class MenuPanelTests : World
         MainMenuManager.Instance._PlayButton();
         Assert.Equal(6, Pref("BIGSTAR"));
         PlayerPrefs.SetInt("LEVEL-2STAR", 3);
+        PlayerPrefs.SetInt("LEVEL-30STAR", 2);
         MainMenuManager.Instance._BackToMainMenu();
         MainMenuManager.Instance._PlayButton();
-        Assert.Equal(9, Pref("BIGSTAR"));
+        Assert.Equal(8, Pref("BIGSTAR"));
     }
 
     [Theory]

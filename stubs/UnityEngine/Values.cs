@@ -61,6 +61,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public static class Time
