@@ -40,17 +40,17 @@ public class WeaponShopManager : MonoBehaviour
 
 	private void HideAllAssualtEquippedButtons()
 	{
-		foreach (GameObject gameObject in this.assualtEquippedButton)
+		foreach (GameObject button in this.assualtEquippedButton)
 		{
-			gameObject.SetActive(false);
+			button.SetActive(false);
 		}
 	}
 
 	private void HideAllSniperEquippedButtons()
 	{
-		foreach (GameObject gameObject in this.sniperEquippedButton)
+		foreach (GameObject button in this.sniperEquippedButton)
 		{
-			gameObject.SetActive(false);
+			button.SetActive(false);
 		}
 	}
 
@@ -63,18 +63,18 @@ public class WeaponShopManager : MonoBehaviour
 	{
 		// If the stored name matches none of the listed guns, the equipped markers are left
 		// exactly as they were, not cleared.
-		string @string = PlayerPrefs.GetString("PRIMARYEQUIPPEDWEAPON");
-		if (@string != null)
+		string primaryWeapon = PlayerPrefs.GetString("PRIMARYEQUIPPEDWEAPON");
+		if (primaryWeapon != null)
 		{
-			if (!(@string == "MP5"))
+			if (!(primaryWeapon == "MP5"))
 			{
-				if (!(@string == "AK47"))
+				if (!(primaryWeapon == "AK47"))
 				{
-					if (!(@string == "M4"))
+					if (!(primaryWeapon == "M4"))
 					{
-						if (!(@string == "C46"))
+						if (!(primaryWeapon == "C46"))
 						{
-							if (@string == "MK16")
+							if (primaryWeapon == "MK16")
 							{
 								this.HideAllAssualtEquippedButtons();
 								this.assualtEquippedButton[4].SetActive(true);
@@ -106,18 +106,18 @@ public class WeaponShopManager : MonoBehaviour
 		}
 		// The sniper names (AS50, S32A, KSR29, DragonOv, MSR) map to sniperEquippedButton indices
 		// 0 to 4, in that order.
-		string string2 = PlayerPrefs.GetString("SECONDARYEQUIPPEDWEAPON");
-		if (string2 != null)
+		string secondaryWeapon = PlayerPrefs.GetString("SECONDARYEQUIPPEDWEAPON");
+		if (secondaryWeapon != null)
 		{
-			if (!(string2 == "AS50"))
+			if (!(secondaryWeapon == "AS50"))
 			{
-				if (!(string2 == "S32A"))
+				if (!(secondaryWeapon == "S32A"))
 				{
-					if (!(string2 == "KSR29"))
+					if (!(secondaryWeapon == "KSR29"))
 					{
-						if (!(string2 == "DragonOv"))
+						if (!(secondaryWeapon == "DragonOv"))
 						{
-							if (string2 == "MSR")
+							if (secondaryWeapon == "MSR")
 							{
 								this.HideAllSniperEquippedButtons();
 								this.sniperEquippedButton[4].SetActive(true);
@@ -292,24 +292,23 @@ public class WeaponShopManager : MonoBehaviour
 	{
 		AndroidTool.single.Ad2Func();
 		MusicController.Instance.PlayButtonSound();
-		string a = weaponName;
-		if (a != null)
+		if (weaponName != null)
 		{
-			if (!(a == "AK47"))
+			if (!(weaponName == "AK47"))
 			{
-				if (!(a == "M4"))
+				if (!(weaponName == "M4"))
 				{
-					if (!(a == "C46"))
+					if (!(weaponName == "C46"))
 					{
-						if (!(a == "MK16"))
+						if (!(weaponName == "MK16"))
 						{
-							if (!(a == "S32A"))
+							if (!(weaponName == "S32A"))
 							{
-								if (!(a == "KSR29"))
+								if (!(weaponName == "KSR29"))
 								{
-									if (!(a == "DragonOv"))
+									if (!(weaponName == "DragonOv"))
 									{
-										if (a == "MSR")
+										if (weaponName == "MSR")
 										{
 											// The balance check uses >=, so a player with exactly
 											// 220 gold can buy, and the balance drops to 0.
@@ -431,28 +430,27 @@ public class WeaponShopManager : MonoBehaviour
 	{
 		AndroidTool.single.Ad2Func();
 		MusicController.Instance.PlayButtonSound();
-		string a = weaponName;
-		if (a != null)
+		if (weaponName != null)
 		{
-			if (!(a == "MP5"))
+			if (!(weaponName == "MP5"))
 			{
-				if (!(a == "AK47"))
+				if (!(weaponName == "AK47"))
 				{
-					if (!(a == "M4"))
+					if (!(weaponName == "M4"))
 					{
-						if (!(a == "C46"))
+						if (!(weaponName == "C46"))
 						{
-							if (!(a == "MK16"))
+							if (!(weaponName == "MK16"))
 							{
-								if (!(a == "AS50"))
+								if (!(weaponName == "AS50"))
 								{
-									if (!(a == "S32A"))
+									if (!(weaponName == "S32A"))
 									{
-										if (!(a == "KSR29"))
+										if (!(weaponName == "KSR29"))
 										{
-											if (!(a == "DragonOv"))
+											if (!(weaponName == "DragonOv"))
 											{
-												if (a == "MSR")
+												if (weaponName == "MSR")
 												{
 													this.HideAllSniperEquippedButtons();
 													this.sniperEquippedButton[4].SetActive(true);
@@ -620,7 +618,7 @@ public class WeaponShopManager : MonoBehaviour
 	/// </summary>
 	public void PurchaseUnlockMK16()
 	{
-		AndroidTool.single.CallAdEvent(AndroidToolEnum.LockGun_1, new AndroidTool.AdCallBack(this.PurMK16));
+		AndroidTool.single.CallAdEvent(AndroidToolEnum.LockGun_1, this.PurMK16);
 	}
 
 	/// <summary>
@@ -639,7 +637,7 @@ public class WeaponShopManager : MonoBehaviour
 
 	public void PurchaseUnlockDragonOv()
 	{
-		AndroidTool.single.CallAdEvent(AndroidToolEnum.LockGun_2, new AndroidTool.AdCallBack(this.PurDragon));
+		AndroidTool.single.CallAdEvent(AndroidToolEnum.LockGun_2, this.PurDragon);
 	}
 
 	/// <summary>
