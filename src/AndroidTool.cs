@@ -72,12 +72,11 @@ public class AndroidTool : MonoBehaviour
         Ad1Func(type);
     }
 
-    void Ad1Func(AndroidToolEnum i = AndroidToolEnum.None)
+    void Ad1Func(AndroidToolEnum type = AndroidToolEnum.None)
     {
-        int iIndex = (int)i;
-        Debug.Log(string.Format("视频广告{0}", i));
+        Debug.Log(string.Format("视频广告{0}", type));
         // The enum's integer is sent as a string, and AdSuccessCallBack parses the same form back.
-        jo.Call(gameVideo1, new object[] { iIndex.ToString() });
+        jo.Call(gameVideo1, new object[] { ((int)type).ToString() });
     }
 
 

@@ -11,7 +11,7 @@ public class LevelSelectionManager : MonoBehaviour
 	public Text totalStarsText;
 	public GameObject[] levels;
 
-	int totalStars;
+	int levelStars;
 	private bool isOneStarAwarded;
 	bool isTwoStarAwarded;
 	bool isThreeStarAwarded;
@@ -63,28 +63,28 @@ public class LevelSelectionManager : MonoBehaviour
 				}
 			}
 			
-			totalStars = PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "STAR");
-			if(totalStars == 1)
+			levelStars = PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "STAR");
+			if(levelStars == 1)
 			{
 				if(PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "ONESTARAWARDED").Equals(0))
 				{	
-					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + totalStars);
+					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + levelStars);
 					PlayerPrefs.SetInt("LEVEL-" + (k + 1) + "ONESTARAWARDED",1);
 				}
 			}
-			if(totalStars == 2)
+			if(levelStars == 2)
 			{
 				if(PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "TWOSTARAWARDED").Equals(0))
 				{	
-					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + totalStars - PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "ONESTARAWARDED"));
+					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + levelStars - PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "ONESTARAWARDED"));
 					PlayerPrefs.SetInt("LEVEL-" + (k + 1) + "TWOSTARAWARDED",1);
 				}
 			}
-			if(totalStars == 3)
+			if(levelStars == 3)
 			{
 				if(PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "THREESTARAWARDED").Equals(0))
 				{	
-					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + totalStars - Mathf.Max(PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "ONESTARAWARDED"), 2 * PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "TWOSTARAWARDED")));
+					PlayerPrefs.SetInt("BIGSTAR", PlayerPrefs.GetInt("BIGSTAR") + levelStars - Mathf.Max(PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "ONESTARAWARDED"), 2 * PlayerPrefs.GetInt("LEVEL-" + (k + 1) + "TWOSTARAWARDED")));
 					PlayerPrefs.SetInt("LEVEL-" + (k + 1) + "THREESTARAWARDED",1);
 				}
 			}

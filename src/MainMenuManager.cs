@@ -508,7 +508,7 @@ public class MainMenuManager : MonoBehaviour
     {
         MusicController.Instance.PlayButtonSound();
         freeCash = true;
-        // Fixed 10000 cash per watched ad, unlike GetMonetBack, which scales by MoneyIndex.
+        // Fixed 10000 cash per watched ad, unlike GetMoneyBack, which scales by MoneyIndex.
         PlayerPrefs.SetInt("CASH", (PlayerPrefs.GetInt("CASH") + 10000));
         Instance.UpdateText();
     }
@@ -528,9 +528,9 @@ public class MainMenuManager : MonoBehaviour
 
     public void _FreeEnergyButton()
     {
-        AndroidTool.single.CallAdEvent(AndroidToolEnum.Addengry, this._FreeEnergyButtonbACK);
+        AndroidTool.single.CallAdEvent(AndroidToolEnum.Addengry, this._FreeEnergyButtonBack);
     }
-    void _FreeEnergyButtonbACK()
+    void _FreeEnergyButtonBack()
     {
         MusicController.Instance.PlayButtonSound();
         freeEnergy = true;
@@ -569,9 +569,9 @@ public class MainMenuManager : MonoBehaviour
     }
     public void _CashBundle01()
     {
-        AndroidTool.single.CallAdEvent(AndroidToolEnum.AddCoins, GetMonetBack);
+        AndroidTool.single.CallAdEvent(AndroidToolEnum.AddCoins, GetMoneyBack);
     }
-    void GetMonetBack()
+    void GetMoneyBack()
     {
         // Cash grows by 10000 times MoneyIndex. An index of 3 gives +30000. The index is read when
         // the callback runs, not when the ad was requested.
